@@ -35,27 +35,8 @@ public class GameControl : MonoBehaviour {
 	public GameObject EndMaskUI9;
 
 	void Start () {
-		GameOverBool = false;
-		GameOverBool1 = false;
-		GameOverBool2 = false;
-		GameOverBool3 = false;
-		GameOverBool4 = false;
-		GameOverBool5 = false;
-		GameOverBool6 = false;
-		GameOverBool7 = false;
-		GameOverBool8 = false;
-		GameOverBool9 = false;
+		CloseEndMask ();
 		MessageMaskUI.SetActive (false);
-		EndMaskUI.SetActive (false);
-		EndMaskUI1.SetActive (false);
-		EndMaskUI2.SetActive (false);
-		EndMaskUI3.SetActive (false);
-		EndMaskUI4.SetActive (false);
-		EndMaskUI5.SetActive (false);
-		EndMaskUI6.SetActive (false);
-		EndMaskUI7.SetActive (false);
-		EndMaskUI8.SetActive (false);
-		EndMaskUI9.SetActive (false);
 	}
 
 	void Update () {
@@ -137,9 +118,29 @@ public class GameControl : MonoBehaviour {
 	}
 	/* 結束畫面 返回 */
 	public void ReturnButton() {
+		CloseEndMask ();
+	}
+	/* 清除撿到項目狀態，關閉撿到項目轉場 */
+	void CloseEndMask () {
+		GameOverBool = false;
+		GameOverBool1 = false;
+		GameOverBool2 = false;
+		GameOverBool3 = false;
+		GameOverBool4 = false;
+		GameOverBool5 = false;
+		GameOverBool6 = false;
+		GameOverBool7 = false;
+		GameOverBool8 = false;
+		GameOverBool9 = false;
 		EndMaskUI.SetActive (false);
 		EndMaskUI1.SetActive (false);
 		EndMaskUI2.SetActive (false);
 		EndMaskUI3.SetActive (false);
+		EndMaskUI4.SetActive (false);
+		EndMaskUI5.SetActive (false);
+		EndMaskUI6.SetActive (false);
+		EndMaskUI7.SetActive (false);
+		EndMaskUI8.SetActive (false);
+		EndMaskUI9.SetActive (false);
 	}
 }

@@ -20,6 +20,8 @@ public class Touch : MonoBehaviour
     {
         /* 電腦設備的觸碰 */
         MouseInput();
+        /* 行動設備的觸碰 */
+        MobileInput();
 	}
     /* 滑鼠設備測試 */
     void MouseInput()
