@@ -51,7 +51,7 @@ public static class Play {
 		switch (w[0]) {
 		case "axis": Input.axes[w[1]] = F(2); break;
 		case "key": Input.keysDown.Add(Enum.Parse<KeyCode>(w[1])); break;
-		case "drag": Input.mouseButtons.Add(0); Input.mouseDelta = new Vector2(F(1), F(2)); break;
+		case "drag": Input.mouseDelta = new Vector2(F(1), F(2)); Input.mouseButtons.Add(0); break;
 		case "touch":
 			/* 每隻手指五個字：少了字的手指讀不到，報錯 */
 			Input.touches = Enumerable.Range(0, (w.Length + 3) / 5).Select(t => new UnityEngine.Touch {
