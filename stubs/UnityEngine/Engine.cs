@@ -112,6 +112,7 @@ namespace UnityEngine {
 		public static void LoadLevel(string name) {
 			Engine.Live.Clear();
 			Engine.dueAt.Clear();
+			Engine.started.Clear();
 			loadedLevelName = name;
 			Engine.Scenes[name]();
 		}
@@ -124,7 +125,7 @@ namespace UnityEngine {
 		public static bool quitting;
 		internal static float now;
 		internal static readonly Dictionary<GameObject, float> dueAt = new Dictionary<GameObject, float>();
-		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+		internal static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
 		/* 一個畫面：先 Start 新的，再 Update 全部，到期的 Destroy，清掉一個畫面的輸入 */
 		public static void Frame(float dt) {
