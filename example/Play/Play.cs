@@ -38,7 +38,7 @@ public static class Play {
 		}
 		var camera = new GameObject("Main Camera") { tag = "MainCamera" };
 		camera.AddComponent<Camera>();
-		camera.AddComponent<Touch>();
+		camera.AddComponent<ToucnMove>();
 		camera.transform.position = new Vector3(0, 10, -10);
 	}
 

@@ -11,7 +11,7 @@ public class gDefine
     };
 }
 
-public class Touch : MonoBehaviour 
+public class ToucnMove : MonoBehaviour 
 {
     private Vector2 m_screenPos = new Vector2();
 	
