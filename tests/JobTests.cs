@@ -38,8 +38,8 @@ public class JobTests {
 		try { act(); } finally { Console.SetOut(old); }
 		return text.ToString();
 	}
-	static UnityEngine.Touch Finger(TouchPhase phase, float x, float y, float dx = 0, float dy = 0) {
-		return new UnityEngine.Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) };
+	static Touch Finger(TouchPhase phase, float x, float y, float dx = 0, float dy = 0) {
+		return new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) };
 	}
 
 	[Fact]

@@ -54,7 +54,7 @@ public static class Play {
 		case "drag": Input.mouseDelta = new Vector2(F(1), F(2)); Input.mouseButtons.Add(0); break;
 		case "touch":
 			/* 每隻手指五個字：少了字的手指讀不到，報錯 */
-			Input.touches = Enumerable.Range(0, (w.Length + 3) / 5).Select(t => new UnityEngine.Touch {
+			Input.touches = Enumerable.Range(0, (w.Length + 3) / 5).Select(t => new Touch {
 				phase = Enum.Parse<TouchPhase>(w[t * 5 + 1]), position = new Vector2(F(t * 5 + 2), F(t * 5 + 3)),
 				deltaPosition = new Vector2(F(t * 5 + 4), F(t * 5 + 5)) }).ToArray();
 			break;

@@ -82,7 +82,7 @@ public class ToucnMove : MonoBehaviour
 
                 for(int i = 0;i < 2;i ++)
                 {
-                    UnityEngine.Touch temp = Input.touches[i];
+                    Touch temp = Input.touches[i];
                     /* 若離開要跳出 */
                     if(temp.phase == TouchPhase.Ended)
                     {
